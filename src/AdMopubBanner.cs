@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class AdMopubBanner : AdElement
+{
+    bool banner = false;
+    protected override void OnInit()
+    {
+        // The handler ignores the ad unit id, so any banner load event marks this element loaded.
+        MoPubManager.OnAdLoadedEvent += MoPubManager_OnAdLoadedEvent;
+    }
+
+    void MoPubManager_OnAdLoadedEvent(string arg1, float arg2)
+    {
+        OnLoaded();
+    }
+
+    protected override void OnReq()
+    {
+        // The banner is created only once. Later requests after a timeout do not create it again.
+        if (!banner)
+        {
+            banner = true;
+            MoPubAndroid.CreateBanner(id, MoPubBase.AdPosition.BottomCenter);
+        }
+
+    }
+
+    protected override void OnShow()
+    {
+        MoPubAndroid.ShowBanner(id, isVisible);
+    }
+}
