@@ -6,13 +6,15 @@ public class StartPanel : MonoBehaviour
     public Button btn_Vibrate;
     public Button btn_NotVibrate;
     public Text text_Coin;
+    private void Start()
+    {
+        btn_Vibrate.onClick.AddListener(OnClick_BtnVibrate);
+        btn_NotVibrate.onClick.AddListener(OnClick_BtnVibrate);
+    }
+
     private void OnEnable()
     {
         text_Coin.text = PlayerData.GetInstance().Coin.ToString();
-        // Listeners are added on every enable, so after re-enabling one click toggles more than
-        // once.
-        btn_Vibrate.onClick.AddListener(OnClick_BtnVibrate);
-        btn_NotVibrate.onClick.AddListener(OnClick_BtnVibrate);
     }
 
     public void StartGame()

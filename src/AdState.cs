@@ -1,0 +1,7 @@
+public enum AdState
+{
+    None,
+    Loading,
+    Loaded,
+    End,
+}

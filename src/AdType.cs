@@ -1,0 +1,7 @@
+public enum AdType
+{
+    Unknown,
+    Banner,
+    Interstitial,
+    Reward,
+}

@@ -1,0 +1,7 @@
+public enum SubstanceType
+{
+    Straight,
+    LeftTurn,
+    RightTurn,
+    DownStraight,
+}
