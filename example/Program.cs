@@ -37,7 +37,10 @@ static class Program
                     break;
                 case "click":
                     Button b = Object.FindObjectsOfType<Button>().FirstOrDefault(x => x.name == cmd[1] && x.isActiveAndEnabled);
-                    Console.WriteLine(b == null ? "no button " + cmd[1] : "");
+                    if (b == null)
+                    {
+                        Console.WriteLine("no button " + cmd[1]);
+                    }
                     b?.onClick.Invoke();
                     Engine.Step(Frame);
                     break;
@@ -152,9 +155,9 @@ static class Program
         net.gameAd.gameObject.SetActive(false);
         net.gameAn.gameObject.SetActive(false);
         Make("UmengManager", null, typeof(UmengManager));
+        net.gameAd.isAutoLoadAll = variant != "default";
         if (variant == "admob")
         {
-            net.gameAd.isAutoLoadAll = true;
             GameSplashAd splash = Ui<GameSplashAd>("GameSplashAd", canvas);
             splash.timeoutLoad = Timeout("timeoutLoad", splash.transform, 3);
             splash.admob = Fill(Ui<AdMobNativeView>("admob", splash.transform));

@@ -11,9 +11,9 @@ public class GameController : MonoBehaviour
     /// </summary>
     public static readonly string[][] Levels = new[]
     {
-        new[] { "Straight", "Coins", "WallTall", "WallWide", "WallTall", "WallWide", "LeftTurn", "Straight", "RightTurn",
-            "Bridge", "WallTall", "WallWide", "WallTall", "WallWide", "Coins", "WallTall", "WallWide", "DownStraight",
-            "WallTall", "WallWide", "Finish" },
+        new[] { "Straight", "Coins", "WallTall", "WallWide", "Bridge", "WallTall", "WallWide", "WallTall", "WallWide",
+            "WallTall", "WallWide", "WallTall", "WallWide", "LeftTurn", "Straight", "RightTurn", "WallTall", "WallWide",
+            "Coins", "DownStraight", "WallTall", "WallWide", "Straight", "Finish" },
         new[] { "Straight", "WallWide", "Coins", "WallTall", "LeftTurn", "Straight", "RightTurn", "WallWide", "Finish" },
     };
 
