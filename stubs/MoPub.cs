@@ -180,7 +180,11 @@ namespace com.unityplugin.unitypluginmopub
         {
             MoPubBase.Log("native splash show " + id);
             MoPubManager.Send("EmitNativeSplashImpressionEvent", id);
-            StubClock.After(2, () => MoPubManager.Send("EmitNativeSplashClosedEvent", id));
+            StubClock.After(2, () =>
+            {
+                MoPubBase.Log("native splash closed " + id);
+                MoPubManager.Send("EmitNativeSplashClosedEvent", id);
+            });
         }
 
         public bool isReady()

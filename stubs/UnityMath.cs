@@ -7,7 +7,6 @@ namespace UnityEngine
     {
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
-        public static Vector2 one { get { return new Vector2(1, 1); } }
     }
 
     public struct Vector3

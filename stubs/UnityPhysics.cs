@@ -9,16 +9,13 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public bool useGravity = true;
-        public bool isKinematic;
-        public float mass = 1;
 
         // The push of one 0.02 s physics step, fading to nothing at radius.
         public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius)
         {
             Vector3 d = transform.position - explosionPosition;
             float fall = 1 - Mathf.Clamp01(d.magnitude / explosionRadius);
-            velocity += d.normalized * (explosionForce * 0.02f * fall / mass);
+            velocity += d.normalized * (explosionForce * 0.02f * fall);
         }
     }
 
@@ -66,14 +63,11 @@ namespace UnityEngine
         {
             List<Component> all = Engine.Components().ToList();
             List<Collider> cols = all.OfType<Collider>().Where(c => c.enabled).ToList();
-            foreach (Rigidbody rb in all.OfType<Rigidbody>().Where(r => !r.isKinematic))
+            foreach (Rigidbody rb in all.OfType<Rigidbody>())
             {
                 Collider own = rb.GetComponent<Collider>();
                 float bottom = own == null ? 0 : own.bounds.min.y;
-                if (rb.useGravity)
-                {
-                    rb.velocity.y -= 9.81f * dt;
-                }
+                rb.velocity.y -= 9.81f * dt;
                 rb.transform.position += rb.velocity * dt;
                 foreach (Collider c in cols.Where(c => own != null && !own.isTrigger && !c.isTrigger && c.gameObject != rb.gameObject))
                 {

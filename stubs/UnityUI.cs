@@ -106,7 +106,6 @@ namespace UnityEngine.UI
 
     public class RawImage : Graphic
     {
-        public Texture2D texture;
     }
 
     public class VertexHelper
