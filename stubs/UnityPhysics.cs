@@ -81,13 +81,14 @@ namespace UnityEngine
                 }
             }
             Dictionary<Collider, Bounds> box = cols.ToDictionary(c => c, c => c.bounds);
+            bool[] moving = cols.Select(c => c.attachedRigidbody != null).ToArray();
             HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>>();
             for (int i = 0; i < cols.Count; i++)
             {
                 for (int j = 0; j < cols.Count; j++)
                 {
                     Collider a = cols[i], b = cols[j];
-                    if (a.attachedRigidbody != null && a.gameObject != b.gameObject && (b.attachedRigidbody == null || i < j)
+                    if (moving[i] && a.gameObject != b.gameObject && (!moving[j] || i < j)
                         && Overlaps(box[a], box[b], Touch, 0) && Overlaps(box[a], box[b], Touch, 1) && Overlaps(box[a], box[b], Touch, 2))
                     {
                         now.Add(new KeyValuePair<Collider, Collider>(a, b));
