@@ -5,13 +5,15 @@ public class AdMopubBanner : AdElement
     bool banner = false;
     protected override void OnInit()
     {
-        // The handler ignores the ad unit id, so any banner load event marks this element loaded.
         MoPubManager.OnAdLoadedEvent += MoPubManager_OnAdLoadedEvent;
     }
 
     void MoPubManager_OnAdLoadedEvent(string arg1, float arg2)
     {
-        OnLoaded();
+        if (id == arg1)
+        {
+            OnLoaded();
+        }
     }
 
     protected override void OnReq()

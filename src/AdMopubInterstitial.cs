@@ -4,20 +4,24 @@ public class AdMopubInterstitial : AdElement
 {
     protected override void OnInit()
     {
-        // Handlers ignore the ad unit id, so every interstitial element reacts to any unit's
-        // events.
         MoPubManager.OnInterstitialLoadedEvent += MoPubManager_OnInterstitialLoadedEvent;
         MoPubManager.OnInterstitialDismissedEvent += MoPubManager_OnInterstitialDismissedEvent;
     }
 
     void MoPubManager_OnInterstitialDismissedEvent(string obj)
     {
-        OnClose();
+        if (id == obj)
+        {
+            OnClose();
+        }
     }
 
     void MoPubManager_OnInterstitialLoadedEvent(string obj)
     {
-        OnLoaded();
+        if (id == obj)
+        {
+            OnLoaded();
+        }
     }
 
     protected override void OnReq()

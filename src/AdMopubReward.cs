@@ -4,7 +4,6 @@ public class AdMopubReward : AdElement
 {
     protected override void OnInit()
     {
-        // Handlers ignore the ad unit id, so every rewarded element reacts to any unit's events.
         MoPubManager.OnRewardedVideoLoadedEvent += MoPubManager_OnRewardedVideoLoadedEvent;
         MoPubManager.OnRewardedVideoClosedEvent += MoPubManager_OnRewardedVideoClosedEvent;
         MoPubManager.OnRewardedVideoReceivedRewardEvent += MoPubManager_OnRewardedVideoReceivedRewardEvent;
@@ -15,17 +14,26 @@ public class AdMopubReward : AdElement
     /// </summary>
     void MoPubManager_OnRewardedVideoReceivedRewardEvent(string arg1, string arg2, float arg3)
     {
-        OnRewardSucess();
+        if (id == arg1)
+        {
+            OnRewardSucess();
+        }
     }
 
     void MoPubManager_OnRewardedVideoClosedEvent(string obj)
     {
-        OnClose();
+        if (id == obj)
+        {
+            OnClose();
+        }
     }
 
     void MoPubManager_OnRewardedVideoLoadedEvent(string obj)
     {
-        OnLoaded();
+        if (id == obj)
+        {
+            OnLoaded();
+        }
     }
 
     protected override void OnReq()

@@ -26,7 +26,7 @@ public class MopubNativeSplash : MonoBehaviour
 
     IEnumerator Start()
     {
-        // The game scene starts loading 1 s after this object starts.
+        // The game scene starts loading 1 s after this object starts, or at BeginGame if sooner.
         yield return new WaitForSeconds(1);
         LoadGameScene();
     }
@@ -63,6 +63,10 @@ public class MopubNativeSplash : MonoBehaviour
 
     void LoadGameScene()
     {
+        if (null != gameScene)
+        {
+            return;
+        }
         gameScene = SceneManager.LoadSceneAsync(1, LoadSceneMode.Single);
         // Lowest background priority, so loading competes less with the splash.
         gameScene.priority = 0;
@@ -74,6 +78,7 @@ public class MopubNativeSplash : MonoBehaviour
     {
         // If the SDK is not ready yet, LoadAll only queues the requests.
         GameAd.ins.LoadAll();
+        LoadGameScene();
         gameScene.allowSceneActivation = true;
     }
 }

@@ -12,7 +12,7 @@ public class VibrateManager : MonoBehaviour
     {
         if (isVibrate)
         {
-            MMVibrationManager.Vibrate();
+            MMVibrationManager.Haptic(HapticTypes.MediumImpact);
         }
     }
 }

@@ -63,11 +63,13 @@ namespace Umeng
 
 namespace MoreMountains.NiceVibrations
 {
+    public enum HapticTypes { MediumImpact }
+
     public static class MMVibrationManager
     {
-        public static void Vibrate()
+        public static void Haptic(HapticTypes type)
         {
-            Debug.Log("[Vibration] Vibrate");
+            Debug.Log("[Vibration] Haptic " + type);
         }
     }
 }

@@ -119,6 +119,7 @@ public class JobTests
         Assert.Contains("shape 0.40 wide x 1.60 tall", At(o, "drag 0.3"));
         Assert.Contains("shape 1.60 wide x 0.40 tall", At(o, "drag -0.6"));
         Assert.Contains("energy 9\n", string.Join("", o));
+        Assert.Contains("[Vibration] Haptic MediumImpact", string.Join("", o));
         Assert.Contains("energy 10 (special)", At(o, "wait 2\n"));
         Assert.Contains("NextPanel: [btn_NextLevel] | text_CurLevelCoin \"+10\"", At(o, "wait 12"));
         Assert.Contains("ShowInterstitialAd", At(o, "wait 12"));

@@ -96,16 +96,29 @@ public class RuleTests
     }
 
     [Fact]
-    public void GameAd_ForwardsARewardAsEventRewardedVideoReceivedReward()
+    public void GameAd_ForwardsARewardAsEventRewardedVideoReceivedReward_AndOtherUnitsHearNoneOfIt()
     {
         GameAd ad = new GameObject("GameAd").AddComponent<GameAd>();
         ad.isAutoLoadAll = true;
         string got = null;
         GameAd.EventRewardedVideoReceivedReward += (id, label, amount) => got = id;
+        // Units of each kind besides the configured ones.
+        List<AdElement> others = new List<AdElement> { new AdMopubBanner(), new AdMopubInterstitial(), new AdMopubReward() };
+        int heard = 0;
+        foreach (AdElement other in others)
+        {
+            other.id = "OTHER";
+            other.Init();
+            other.EventLoaded += e => heard++;
+            other.EventClose += e => heard++;
+            other.EventRewardSucess += e => heard++;
+        }
         Step(2);
         ad.ShowAd(MoPubAdUnit.RewardedVideoAdUnits[0], true);
+        ad.ShowAd(MoPubAdUnit.InterstitialAdUnits[0], true);
         Step(3);
         Assert.Equal(MoPubAdUnit.RewardedVideoAdUnits[0], got);
+        Assert.Equal(0, heard);
     }
 
     [Fact]
