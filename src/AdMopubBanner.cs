@@ -8,9 +8,9 @@ public class AdMopubBanner : AdElement
         MoPubManager.OnAdLoadedEvent += MoPubManager_OnAdLoadedEvent;
     }
 
-    void MoPubManager_OnAdLoadedEvent(string arg1, float arg2)
+    void MoPubManager_OnAdLoadedEvent(string adUnitId, float height)
     {
-        if (id == arg1)
+        if (id == adUnitId)
         {
             OnLoaded();
         }

@@ -8,17 +8,17 @@ public class AdMopubInterstitial : AdElement
         MoPubManager.OnInterstitialDismissedEvent += MoPubManager_OnInterstitialDismissedEvent;
     }
 
-    void MoPubManager_OnInterstitialDismissedEvent(string obj)
+    void MoPubManager_OnInterstitialDismissedEvent(string adUnitId)
     {
-        if (id == obj)
+        if (id == adUnitId)
         {
             OnClose();
         }
     }
 
-    void MoPubManager_OnInterstitialLoadedEvent(string obj)
+    void MoPubManager_OnInterstitialLoadedEvent(string adUnitId)
     {
-        if (id == obj)
+        if (id == adUnitId)
         {
             OnLoaded();
         }

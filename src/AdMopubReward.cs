@@ -12,25 +12,25 @@ public class AdMopubReward : AdElement
     /// <summary>
     /// Raised separately from close. GameAd forwards it as EventRewardedVideoReceivedReward.
     /// </summary>
-    void MoPubManager_OnRewardedVideoReceivedRewardEvent(string arg1, string arg2, float arg3)
+    void MoPubManager_OnRewardedVideoReceivedRewardEvent(string adUnitId, string label, float amount)
     {
-        if (id == arg1)
+        if (id == adUnitId)
         {
             OnRewardSucess();
         }
     }
 
-    void MoPubManager_OnRewardedVideoClosedEvent(string obj)
+    void MoPubManager_OnRewardedVideoClosedEvent(string adUnitId)
     {
-        if (id == obj)
+        if (id == adUnitId)
         {
             OnClose();
         }
     }
 
-    void MoPubManager_OnRewardedVideoLoadedEvent(string obj)
+    void MoPubManager_OnRewardedVideoLoadedEvent(string adUnitId)
     {
-        if (id == obj)
+        if (id == adUnitId)
         {
             OnLoaded();
         }

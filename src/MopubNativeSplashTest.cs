@@ -46,7 +46,7 @@ public class MopubNativeSplashTest : MonoBehaviour
         MoPubAndroid.LoadRewardedVideoPluginsForAdUnits(_rewardedRichMediaAdUnits);
     }
 
-    void MoPubManager_OnSdkInitializedEvent(string obj)
+    void MoPubManager_OnSdkInitializedEvent(string adUnitId)
     {
         // Native splash setup waits for SDK init, as in MopubNativeSplash, but it also subscribes
         // to impressions.
@@ -64,23 +64,23 @@ public class MopubNativeSplashTest : MonoBehaviour
     /// <summary>
     /// These handlers only log, apart from the loaded one, which shows the ad.
     /// </summary>
-    void UnityPluginMopub_OnNativeSplashClosedEvent(string obj)
+    void UnityPluginMopub_OnNativeSplashClosedEvent(string adUnitId)
     {
         Debug.Log("UnityPluginMopub_OnNativeSplashClosedEvent");
     }
 
-    void UnityPluginMopub_OnNativeSplashLoadedEvent(string obj)
+    void UnityPluginMopub_OnNativeSplashLoadedEvent(string adUnitId)
     {
         Debug.Log("UnityPluginMopub_OnNativeSplashLoadedEvent");
         nativeAd.Show();
     }
 
-    void UnityPluginMopub_OnNativeSplashFailedEvent(string obj)
+    void UnityPluginMopub_OnNativeSplashFailedEvent(string adUnitId)
     {
         Debug.Log("UnityPluginMopub_OnNativeSplashFailedEvent");
     }
 
-    void UnityPluginMopub_OnNativeSplashImpressionEvent(string obj)
+    void UnityPluginMopub_OnNativeSplashImpressionEvent(string adUnitId)
     {
         Debug.Log("UnityPluginMopub_OnNativeSplashImpressionEvent");
     }
