@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class AdMopubBanner : AdElement
 {
-    bool banner = false;
+    bool isBannerCreated = false;
     protected override void OnInit()
     {
         MoPubManager.OnAdLoadedEvent += MoPubManager_OnAdLoadedEvent;
@@ -19,9 +19,9 @@ public class AdMopubBanner : AdElement
     protected override void OnReq()
     {
         // The banner is created only once. Later requests after a timeout do not create it again.
-        if (!banner)
+        if (!isBannerCreated)
         {
-            banner = true;
+            isBannerCreated = true;
             MoPubAndroid.CreateBanner(id, MoPubBase.AdPosition.BottomCenter);
         }
 

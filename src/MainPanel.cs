@@ -71,9 +71,9 @@ public class MainPanel : MonoBehaviour
         img_EnergyFill.DOFillAmount(PlayerData.GetInstance().Energy / 10.0f, 0.1f);
     }
 
-    public void UpdateLevelProgress(float fillAmout)
+    public void UpdateLevelProgress(float fillAmount)
     {
-        img_LevelProgressFill.fillAmount = fillAmout;
+        img_LevelProgressFill.fillAmount = fillAmount;
     }
 
     private void OnClickBtnPause()

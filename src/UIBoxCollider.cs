@@ -6,7 +6,7 @@ using UnityEngine;
 public class UIBoxCollider : MonoBehaviour {
 
     private BoxCollider box;
-    private RectTransform t;
+    private RectTransform rectTrans;
 
     void Awake () {
         box = GetComponent<BoxCollider>();
@@ -14,13 +14,13 @@ public class UIBoxCollider : MonoBehaviour {
         {
             box = gameObject.AddComponent<BoxCollider>();
         }
-        t = GetComponent<RectTransform>();
+        rectTrans = GetComponent<RectTransform>();
         Update();
     }
   
     public void Update()
     {
-        Vector3 size = new Vector3(t.sizeDelta.x, t.sizeDelta.y, 1);
+        Vector3 size = new Vector3(rectTrans.sizeDelta.x, rectTrans.sizeDelta.y, 1);
         // Assigns only on change to avoid resetting the collider every frame.
         if (box.size != size)
         {

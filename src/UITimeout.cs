@@ -33,10 +33,10 @@ public class UITimeout : MonoBehaviour
             }
         }
         float normal = time / timeout;
-        SetProcess(normal);
+        SetProgress(normal);
     }
 
-    void SetProcess(float normal)
+    void SetProgress(float normal)
     {
         if (null != imageProgess)
         {
