@@ -12,7 +12,7 @@ public class GameAd : MonoBehaviour
 
     bool isInitSdk;
 
-    public static event System.Action EventInitDone;
+    public static event Action EventInitDone;
     public static event Action<string, string, float> EventRewardedVideoReceivedReward;
 
     public void Awake()
@@ -138,7 +138,7 @@ public class GameAd : MonoBehaviour
             AdState.End == ad.state)
         {
             ad.state = AdState.Loading;
-            ad.startTime = UnityEngine.Time.time;
+            ad.startTime = Time.time;
             ad.Req();
         }
     }
@@ -164,7 +164,7 @@ public class GameAd : MonoBehaviour
     void MarkAdEnd(AdElement ad)
     {
         ad.state = AdState.End;
-        ad.endTime = UnityEngine.Time.time;
+        ad.endTime = Time.time;
         // Reload 1 s after a close or timeout.
         StartCoroutine(WaitReqAd(ad, 1));
     }
@@ -183,7 +183,7 @@ public class GameAd : MonoBehaviour
         {
             // After 20 s still Loading, the ad is marked End and re-requested 1 s later, so a
             // stalled unit retries about every 21 s.
-            if (UnityEngine.Time.time - ad.startTime > 20f)
+            if (Time.time - ad.startTime > 20f)
             {
                 MarkAdEnd(ad);
             }

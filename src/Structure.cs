@@ -31,7 +31,7 @@ public class Structure : MonoBehaviour
             sub.tag = "Untagged";
             rigid.AddExplosionForce(300, transform.parent.position, 5);
             VibrateManager.VibrateMedium();
-            Destroy(sub.gameObject, 3);
+            Destroy(sub, 3);
         }
     }
 
