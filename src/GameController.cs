@@ -54,8 +54,7 @@ public class GameController : MonoBehaviour
         }
         if (hasStart)
         {
-            int piece;
-            MainPanel.Instance.UpdateLevelProgress(Locate(out piece));
+            MainPanel.Instance.UpdateLevelProgress(Locate(out _));
         }
     }
 

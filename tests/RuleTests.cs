@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The rules the jobs rest on, run on the engine stand-in in this process.
+/// The rules the game rests on, run on the engine stand-in in this process.
 /// </summary>
 public class RuleTests
 {

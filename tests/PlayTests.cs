@@ -8,9 +8,9 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each job played through the example as a user plays it: its output cut at each command.
+/// Each part of the game played through the example as a user plays it: its output cut at each command.
 /// </summary>
-public class JobTests
+public class PlayTests
 {
     static string[] Run(string input, string variant = "", string ads = null, string dir = null)
     {
